@@ -18,15 +18,15 @@ namespace Plugin.Extension.LogEventSinks
 		{
 			var message = logEvent.RenderMessage(_formatProvider);
 
-			// Only errors that carry an exception pass it on; all other levels drop any attached
-			// exception.
-			if (logEvent.Level == LogEventLevel.Error && logEvent.Exception != null)
+			// Only errors and fatal events that carry an exception pass it on; all other levels drop
+			// any attached exception.
+			if (logEvent.Level >= LogEventLevel.Error && logEvent.Exception != null)
 			{
 				PluginContext.Log.Error(message, logEvent.Exception);
 				return;
 			}
 
-			if (logEvent.Level == LogEventLevel.Error)
+			if (logEvent.Level >= LogEventLevel.Error)
 			{
 				PluginContext.Log.Error(message);
 				return;
@@ -38,7 +38,7 @@ namespace Plugin.Extension.LogEventSinks
 				return;
 			}
 
-			// Verbose, Debug, Warning and Fatal all land here as warnings.
+			// Verbose, Debug and Warning all land here as warnings.
 			PluginContext.Log.Warn(message);
 		}
 	}
