@@ -34,9 +34,9 @@ namespace Plugin
                 // Logged at Warning because Sentry's MinimumEventLevel is Warning, so each start
                 // becomes a Sentry event and not just a breadcrumb.
                 Log.Warning("Start project:{ProjectName}, version:{ReleaseVersion}, env:{ReleaseType}",
-                    "iiko-ixtano",
-                    "0.3.9",
-                    "dev"
+                    Consts.ProjectName,
+                    Consts.ReleaseVersion,
+                    Consts.ReleaseType
                 );
             }
             catch (Exception e)
@@ -57,25 +57,25 @@ namespace Plugin
         {
             Log.Logger = new Serilog.LoggerConfiguration()
                 .Enrich
-                    .WithProperty("ProjectName", "iiko-ixtano")
-                    .Enrich.WithProperty("SourceName", "plugin")
-                    .Enrich.WithProperty("ReleaseVersion", "0.3.9")
-                    .Enrich.WithProperty("ReleaseType", "dev")
+                    .WithProperty("ProjectName", Consts.ProjectName)
+                    .Enrich.WithProperty("SourceName", Consts.SourceName)
+                    .Enrich.WithProperty("ReleaseVersion", Consts.ReleaseVersion)
+                    .Enrich.WithProperty("ReleaseType", Consts.ReleaseType)
                 .WriteTo.Sentry(item =>
                 {
                     item.Dsn = @"https://00000000000000000000000000000000@sentry.example/1";
                     item.SendDefaultPii = true;
                     item.StackTraceMode = global::Sentry.StackTraceMode.Enhanced;
                     item.MaxBreadcrumbs = 300;
-                    item.Environment = "dev";
-                    item.Release = "0.3.9";
+                    item.Environment = Consts.ReleaseType;
+                    item.Release = Consts.ReleaseVersion;
                     item.MinimumBreadcrumbLevel = LogEventLevel.Information;
                     item.MinimumEventLevel = LogEventLevel.Warning;
 
-                    item.DefaultTags.Add("ProjectName", "iiko-ixtano");
-                    item.DefaultTags.Add("SourceName", "plugin");
-                    item.DefaultTags.Add("ReleaseVersion", "0.3.9");
-                    item.DefaultTags.Add("ReleaseType", "dev");
+                    item.DefaultTags.Add("ProjectName", Consts.ProjectName);
+                    item.DefaultTags.Add("SourceName", Consts.SourceName);
+                    item.DefaultTags.Add("ReleaseVersion", Consts.ReleaseVersion);
+                    item.DefaultTags.Add("ReleaseType", Consts.ReleaseType);
                     
                     // This calls the host API while the logger is being built. If it throws, no
                     // Serilog logger is installed and the error lands in the catch at line 42.
