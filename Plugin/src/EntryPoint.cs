@@ -55,7 +55,7 @@ namespace Plugin
 
         private static void InitializeLogger()
         {
-            Log.Logger = new Serilog.LoggerConfiguration()
+            Log.Logger = new LoggerConfiguration()
                 .Enrich
                     .WithProperty("ProjectName", Consts.ProjectName)
                     .Enrich.WithProperty("SourceName", Consts.SourceName)
@@ -65,7 +65,7 @@ namespace Plugin
                 {
                     item.Dsn = @"https://00000000000000000000000000000000@sentry.example/1";
                     item.SendDefaultPii = true;
-                    item.StackTraceMode = global::Sentry.StackTraceMode.Enhanced;
+                    item.StackTraceMode = Sentry.StackTraceMode.Enhanced;
                     item.MaxBreadcrumbs = 300;
                     item.Environment = Consts.ReleaseType;
                     item.Release = Consts.ReleaseVersion;
